@@ -50,8 +50,15 @@ public class BikeCharacterAnimationController : BikeCharacterController
 	{
 		AnimationState animationState;
 		base.Awake();
-		// Clips are matched to states by name, so each assigned clip must already be on the
-		// Animation component, or its state stays null and its setup is skipped.
+		TryAddClip(baseClip);
+		TryAddClip(leanForward);
+		TryAddClip(leanBackward);
+		TryAddClip(flapping);
+		TryAddClip(menuIdle);
+		TryAddClip(menuIdleFemale);
+		TryAddClip(gifting);
+		// Clips are matched to states by name; the assigned clips were added above, so only an
+		// unassigned clip leaves its state null and its setup skipped.
 		IEnumerator enumerator = base.animation.GetEnumerator();
 		while (enumerator.MoveNext())
 		{

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu("BXP/Logic/Bike/BikeControls")]
+public class BikeControls : BikeController
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu("BXP/Logic/Bike/BikeSoundController")]
+public class BikeSoundController : BikeController
+{
+}

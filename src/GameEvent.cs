@@ -1,0 +1,5 @@
+public class GameEvent : IEvent
+{
+	public virtual void OnReturnedToPool()
+	{}
+}

@@ -1,0 +1,8 @@
+public interface IPausable
+{
+	bool IsPaused { get; }
+
+	void Pause();
+
+	void Continue();
+}

@@ -1,0 +1,5 @@
+public enum LeaderboardSubmitType
+{
+	Level,
+	World
+}

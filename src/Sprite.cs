@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu("BXP/Logic/Sprite")]
+public class Sprite : CachedMonoBehaviour
+{
+}
