@@ -130,20 +130,17 @@ public class JobTests : SceneTest
 	}
 
 	[Fact]
-	public void CharacterSpawn_SpawnsOneRiderUnderItselfAndTakesItAlong()
+	public void CharacterSpawn_ReplacesTheSavedRiderAndTakesItsOwnAlong()
 	{
+		var saved = (GameObject)Object.Instantiate(scene.Rider);
+		saved.transform.parent = scene.Root.GetComponentsInChildren<CharacterSpawn>()[0].transform;
 		scene.Load();
 		var spawn = scene.Get<CharacterSpawn>();
 		BikeCharacter rider = spawn.CurrentCharacter;
-		Assert.Same(spawn.transform, rider.transform.parent);
+		Assert.Same(rider, spawn.GetComponentsInChildren<BikeCharacter>().Single());
 		Assert.Equal(5, scene.Get<Renderer>("Helmet").gameObject.layer);
 		Assert.True(rider.animation.IsPlaying("MenuIdle"));
 		Assert.True(scene.Get<Renderer>("Shadow").gameObject.activeSelf);
-
-		spawn.enabled = false;
-		spawn.enabled = true;
-		Assert.False(rider);
-		Assert.Same(spawn.CurrentCharacter, spawn.GetComponentsInChildren<BikeCharacter>().Single());
 
 		Object.DestroyImmediate(spawn.gameObject);
 		Assert.Empty(Object.FindSceneObjectsOfType(typeof(BikeCharacter)));
