@@ -165,7 +165,6 @@ public static class Program
 		Console.WriteLine("Race failed: {0}, \"{1}\"", BikeRaceLogic.Instance.IsFailed, BikeRaceLogic.Instance.FailMessage);
 
 		LevelBXP[] levels = scene.World.levels;
-		LevelManagerBXP.Instance.CurrentLevel = levels[0];
 		levels[0].CurrentScore = 1200;
 		levels[0].CurrentTimeTrial = 58.5f;
 		levels[0].CurrentSprocketCount = 3;

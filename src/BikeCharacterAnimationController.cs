@@ -159,7 +159,8 @@ public class BikeCharacterAnimationController : BikeCharacterController
 		currentFlapping = Mathf.Lerp(currentFlapping, targetFlapping, flappingDamping * Time.deltaTime);
 		currentLean = Mathf.Lerp(currentLean, targetLean, leanDamping * Time.deltaTime);
 		ApplyLean(currentLean);
-		flappingState.speed = currentFlapping;
+		if (flappingState)
+			flappingState.speed = currentFlapping;
 	}
 
 	public void MenuIdle()

@@ -126,7 +126,7 @@ public class BikePlayer : CachedMonoBehaviour, IPausable, IReset
 		if (characterPrefab)
 			SetCharacter(characterPrefab);
 
-		IsPaused = false;
+		Continue();
 	}
 
 	public void Pause()

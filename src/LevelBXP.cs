@@ -224,9 +224,7 @@ public class LevelBXP : ScriptableObject, ILevel
             }
             else
             {
-                // Reports the current level of LevelManagerBXP, not necessarily this asset's own
-                // score.
-                score = LevelManagerBXP.Instance.CurrentLevel.CurrentScore;           
+                score = CurrentScore;
                 board = leaderboard;
             }
             // An empty board name skips the report, leaving IsScorePending as it was.

@@ -67,7 +67,6 @@ public class JobTests : SceneTest
 	{
 		scene.Load();
 		LevelBXP[] levels = scene.World.levels;
-		LevelManagerBXP.Instance.CurrentLevel = levels[0];
 		levels[0].CurrentScore = 1200;
 		levels[1].CurrentScore = 800;
 		levels[0].IsScorePending = true;
@@ -165,6 +164,10 @@ public class JobTests : SceneTest
 		bike.transform.rotation = Quaternion.AngleAxis(30, Vector3.forward);
 		Host.Frame(1f);
 		Assert.Equal(0.5f, bike.Character.animation["LeanBackward"].normalizedTime, 4);
+
+		bike.Pause();
+		bike.DoReset();
+		Assert.True(bike.enabled && bike.Physics.enabled);
 	}
 
 	[Fact]

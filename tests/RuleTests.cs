@@ -72,8 +72,7 @@ public class RuleTests : SceneTest
 	public void ScoreSubmission_SendsNothingWithoutAManagerOrABoard()
 	{
 		LevelBXP[] levels = scene.World.levels;
-		LevelManagerBXP.Instance.CurrentLevel = levels[1];
-		levels[1].CurrentScore = 800;
+		levels[0].CurrentScore = 800;
 		levels[0].IsScorePending = true;
 		levels[0].SubmitScore();
 		Assert.Empty(Social.Scores);
