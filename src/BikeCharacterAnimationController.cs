@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 [RequireComponent(typeof(Animation))]
@@ -48,7 +47,6 @@ public class BikeCharacterAnimationController : BikeCharacterController
 
 	protected override void Awake()
 	{
-		AnimationState animationState;
 		base.Awake();
 		TryAddClip(baseClip);
 		TryAddClip(leanForward);
@@ -59,10 +57,8 @@ public class BikeCharacterAnimationController : BikeCharacterController
 		TryAddClip(gifting);
 		// Clips are matched to states by name; the assigned clips were added above, so only an
 		// unassigned clip leaves its state null and its setup skipped.
-		IEnumerator enumerator = base.animation.GetEnumerator();
-		while (enumerator.MoveNext())
+		foreach (AnimationState animationState in animation)
 		{
-			animationState = (AnimationState)enumerator.Current;
 			if (baseClip && animationState.name.Equals(baseClip.name))
 			{
 				baseState = animationState;
@@ -148,7 +144,7 @@ public class BikeCharacterAnimationController : BikeCharacterController
 		if (baseState)
 		{
 			baseState.enabled = true;
-			base.animation.Play(baseState.name);
+			animation.Play(baseState.name);
 		}
 	}
 
@@ -169,12 +165,12 @@ public class BikeCharacterAnimationController : BikeCharacterController
 		{
 			if (menuIdleState)
 			{
-				base.animation.Play(menuIdle.name);
+				animation.Play(menuIdle.name);
 			}
 		}
 		else if (menuIdleFemaleState)
 		{
-			base.animation.Play(menuIdleFemale.name);
+			animation.Play(menuIdleFemale.name);
 		}
 	}
 	
@@ -182,7 +178,7 @@ public class BikeCharacterAnimationController : BikeCharacterController
 	{
 		if (giftingState)
 		{
-			base.animation.Play(giftingState.name);
+			animation.Play(giftingState.name);
 		}
 	}
 
@@ -199,22 +195,22 @@ public class BikeCharacterAnimationController : BikeCharacterController
 	public override void DoReset()
 	{
 		base.DoReset();
-		targetLean = (currentLean = 0f);
-		targetFlapping = (currentFlapping = 0f);
+		targetLean = currentLean = 0f;
+		targetFlapping = currentFlapping = 0f;
 	}
 
 	public override void Pause()
 	{
 		// The Animation component is disabled before the base pause, and on Continue it is enabled
 		// only after the base resumes, so the order mirrors itself.
-		base.animation.enabled = false;
+		animation.enabled = false;
 		base.Pause();
 	}
 
 	public override void Continue()
 	{
 		base.Continue();
-		base.animation.enabled = true;
+		animation.enabled = true;
 	}
 
 	private void ApplyLean(float lean)
@@ -224,18 +220,18 @@ public class BikeCharacterAnimationController : BikeCharacterController
 			// Lean is split by sign: a negative lean advances only the backward clip, a positive
 			// one only the forward clip. For lean -0.4 the backward clip sits at time 0.4 and the
 			// forward clip clamps at 0, so only one pose shows at a time.
-			leanBackwardState.normalizedTime = 0f - lean;
+			leanBackwardState.normalizedTime = -lean;
 			leanForwardState.normalizedTime = lean;
 		}
 	}
 
 	private void TryAddClip(AnimationClip clip)
 	{
-		if ((bool)clip)
+		if (clip)
 		{
-			if (!base.animation.GetClip(clip.name))
+			if (!animation.GetClip(clip.name))
 			{
-				base.animation.AddClip(clip, clip.name);
+				animation.AddClip(clip, clip.name);
 			}
 		}
 		else
