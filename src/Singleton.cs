@@ -7,7 +7,7 @@ public class Singleton<T> : ISingleton where T : class, new()
 	/// <summary>
 	/// Returns the singleton instance of this object (guaranteed)
 	/// </p>
-	/// <b>NOTE</b>: Singleten and all subclasses will not be destroyed or reset when switching scenes (i.e. call Application.LoadLevel())
+	/// <b>NOTE</b>: Singleton and all subclasses will not be destroyed or reset when switching scenes (i.e. call Application.LoadLevel())
 	/// </summary>
 	public static T Instance
 	{
